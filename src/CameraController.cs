@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The main camera's script.
+/// </summary>
+public class CameraController : SingletonScript<CameraController> {
+}
