@@ -39,8 +39,7 @@ public class CutsceneManager : SingletonScript<CutsceneManager> {
 			return;
 		}
 		anim.Play();
-		// EndCutscene runs after the clip length even if already skipped, so it can run twice and
-		// restore camera and input again.
+		// EndCutscene runs after the clip length unless a skip ended it first and cancelled this.
 		Invoke("EndCutscene", anim.clip.length);
 		if(target.gameObject.camera != null) {
 			CameraController.i.camera.enabled = false;
@@ -71,6 +70,7 @@ public class CutsceneManager : SingletonScript<CutsceneManager> {
 	}
 
 	public void EndCutscene() {
+		CancelInvoke("EndCutscene");
 		playing = false;
 		if(target.gameObject.camera != null) {
 			target.gameObject.camera.enabled = false;

@@ -111,9 +111,9 @@ public class PersistantData {
 		PersistantData pd = GetForLevel(name);
 		
 		// With no prior record pd holds the new values, so the Min and Max calls below just store
-		// them.
+		// them; a music award stored on its own before the first record is kept.
 		if(pd == null) pd = new PersistantData(name = StripName(name),
-											   gotMusic, time, silverTime, goldTime,
+											   gotMusic || MusicForLevel(name), time, silverTime, goldTime,
 											   orbs, totalOrbs,
 											   score);
 		
@@ -141,7 +141,7 @@ public class PersistantData {
 		PersistantData pd = GetForLevel(name);
 		
 		// never loose the music award!!
-		PlayerPrefs.SetInt(name + _gotMusic, ((pd == null ? !gotMusic : !(gotMusic || pd.gotMusic))?0:1));
+		PlayerPrefs.SetInt(name + _gotMusic, ((pd == null ? !(gotMusic || MusicForLevel(name)) : !(gotMusic || pd.gotMusic))?0:1));
 	}
 	
 	public static bool MusicForLevel(string name) {

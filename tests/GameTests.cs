@@ -151,6 +151,10 @@ public class GameTests {
 	[Fact]
 	public void LevelRecordsMergeAndAwardTrophiesAtTheirEdges () {
 		PlayerPrefs.DeleteAll();
+		PersistantData.SetJustMusicForLevel("Level1", true);
+		PersistantData.SetForLevel("Level1", false, 40, 50, 30, 8, 10, 100);
+		Assert.True(PersistantData.MusicForLevel("Level1"));
+		PlayerPrefs.DeleteAll();
 		Assert.Null(PersistantData.GetForLevel("Level1"));
 		PersistantData.SetForLevel("Level1", true, 40, 50, 30, 8, 10, 100);
 		PersistantData.SetForLevel("Level1", false, 45, 55, 35, 9, 12, 90);
