@@ -53,20 +53,20 @@ public class CyteraWebEventLogger : SingletonScript<CyteraWebEventLogger> {
 	public void SendEvent(string eventString, string data) {
 		// Event names and data are appended without URL escaping, so they must contain only
 		// URL-safe characters.
-		string wreality = url + "event=" + eventString;
+		string requestUrl = url + "event=" + eventString;
 		
 		if(data != null)
-			wreality += "&data="+data;
+			requestUrl += "&data="+data;
 	
 		// Every request carries the product id 12 as the land parameter.
-		wreality += "&land=" + landVALTETIAProductIdentifier;
+		requestUrl += "&land=" + landVALTETIAProductIdentifier;
 		
 		if(debugSend)
-			wreality += "&debug=1";
+			requestUrl += "&debug=1";
 		
 		Debug.Log("Sending Event: "+eventString);
 		// Started by name as a string, so SendString must keep this exact name.
-		StartCoroutine("SendString", wreality);
+		StartCoroutine("SendString", requestUrl);
 	}
 
 	private IEnumerator SendString(string url) {
