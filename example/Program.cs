@@ -1,4 +1,4 @@
-// The start: does the engine's part for one level of the game. It builds the level's scene, runs a
+// Does the engine's part for one level of the game. It builds the level's scene, runs a
 // first frame, then takes the player's input from standard input, one command a line.
 using System;
 using System.Globalization;

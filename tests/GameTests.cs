@@ -11,7 +11,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game, run through the example's scene as a player would.
+/// Each feature of the game, run through the example's scene as a player would.
 /// </summary>
 public class GameTests {
 	// Every request the scene sends goes through this proxy on this machine, set before the first.
